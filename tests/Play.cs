@@ -1,5 +1,6 @@
 // The job tests' base: it plays play's scenes through the start program's own commands and returns
 // what the program printed.
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -39,4 +40,20 @@ public abstract class Play {
 	}
 
 	protected static GameObject Find (string name) => Engine.allObjects.First (o => o.name == name);
+	protected static GameObject Ship => GameObject.FindWithTag ("Player");
+	protected static PlayerController Pilot => Ship.GetComponent<PlayerController> ();
+	protected static GameController Game => GameController.getTheGameController ();
+
+	/// <summary>The spawned objects that drift in the scene.</summary>
+	protected static List<GameObject> Spawned () =>
+		Engine.allObjects.Where (o => o.activeInHierarchy && o.GetComponent<RandomRotator> () != null).ToList ();
+
+	/// <summary>Takes the spawned objects away, so that none drifts into the ship.</summary>
+	protected static void Clear () {
+		Spawned ().ForEach (Object.Destroy);
+		Engine.Step ();
+	}
+
+	protected static GameObject Spawn (GameObject prefab, float ahead) =>
+		Object.Instantiate (prefab, Ship.transform.TransformPoint (0f, 0f, ahead), Quaternion.identity);
 }

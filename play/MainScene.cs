@@ -159,7 +159,7 @@ public static partial class Scenes {
 		Body (station, 100f);
 		var wave = Sphere (station, 4f, true);
 		var stationRotator = station.AddComponent<SpaceStationRotator> ();
-		stationRotator.explosiveForce = 40f;
+		stationRotator.explosiveForce = 400f;
 		stationRotator.gc = gc;
 		stationRotator.returnSpot = dropOff;
 		stationRotator.exploSound = Sound ("StationExplosionSound", audio);

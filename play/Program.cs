@@ -110,7 +110,7 @@ public class Screen {
 				output.WriteLine (o.name + ": " + s.text);
 			if (s.colour != null && before.colour != null && s.colour != before.colour)
 				output.WriteLine (o.name + " colour: " + s.colour);
-			if (s.place != null && before.place != null && s.place != before.place)
+			if (s.place != null && before.place != null && s.place != before.place && (parent == null || now [parent].place == last [parent].place))
 				output.WriteLine (o.name + " moved to " + s.place);
 			if (s.plays > before.plays)
 				output.WriteLine ("sound: " + o.name);

@@ -78,6 +78,7 @@ public class Tutorials : MonoBehaviour {
 			tutorialPhase = 2;
 			
 		} else if (tutorialPhase == 2){
+			PlaceGetMeBubble();
 			// Hides the first hint 7 seconds after the pickup, even if no score comes in yet.
 			if (Time.time > collectedTime + 7f){
 				getMeBubble.SetActive(false);

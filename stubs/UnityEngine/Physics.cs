@@ -34,11 +34,15 @@ namespace UnityEngine {
 				torque += t;
 		}
 
-		/// <summary>Pushes away from the position, falling off linearly to nothing at the radius.</summary>
+		/// <summary>
+		/// Pushes away from the position, falling off linearly with the distance to the body's own
+		/// collider to nothing at the radius.
+		/// </summary>
 		public void AddExplosionForce (float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode) {
 			Vector3 away = transform.position - explosionPosition;
-			if (away.magnitude < explosionRadius)
-				AddForce (away.normalized * explosionForce * (1f - away.magnitude / explosionRadius), mode);
+			float distance = Math.Max (0f, away.magnitude - (GetComponent<SphereCollider> ()?.radius ?? 0f));
+			if (distance < explosionRadius)
+				AddForce (away.normalized * explosionForce * (1f - distance / explosionRadius), mode);
 		}
 
 		internal void Integrate (float dt) {

@@ -70,7 +70,7 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 		public T GetComponent<T> () => gameObject.GetComponent<T> ();
 	}
 
@@ -123,7 +123,6 @@ namespace UnityEngine {
 
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler (value.x, value.y, value.z); }
 
-		public int childCount => children.Count;
 		public Transform GetChild (int index) => children [index];
 
 		public Vector3 TransformPoint (float x, float y, float z) => TransformPoint (new Vector3 (x, y, z));

@@ -18,7 +18,7 @@ namespace UnityEngine {
 		static readonly HashSet<string> held = new HashSet<string> (), pressed = new HashSet<string> (), released = new HashSet<string> ();
 		static HashSet<string> down = new HashSet<string> (), up = new HashSet<string> ();
 
-		public static bool GetKey (string name) => held.Contains (name) || down.Contains (name);
+		public static bool GetKey (string name) => held.Contains (name);
 		public static bool GetKeyDown (string name) => down.Contains (name);
 		public static bool GetKeyUp (string name) => up.Contains (name);
 

@@ -55,9 +55,14 @@ public static class Program {
 		return true;
 	}
 
+	/// <summary>Runs frames; a scene that loads on the last one runs a frame more, so that it shows as started.</summary>
 	public static void Frames (int count) {
-		for (int i = 0; i < count; i++)
+		for (int i = 0; i < count; i++) {
+			int loads = Engine.loads;
 			Engine.Step ();
+			if (i == count - 1 && Engine.loads != loads)
+				count++;
+		}
 	}
 
 	/// <summary>The active objects with a Rigidbody, nearest the player first.</summary>
@@ -71,8 +76,8 @@ public static class Program {
 }
 
 /// <summary>
-/// What changed on screen since the last print: scene objects shown or hidden (the topmost that
-/// changed), texts and colours of what shows, UI objects moved, sounds started or stopped, a scene loaded.
+/// What changed on screen since the last print: objects shown or hidden, spawned or taken (the topmost
+/// that changed), texts and colours of what shows, UI objects moved, sounds started or stopped, a scene loaded.
 /// </summary>
 public class Screen {
 	class State {
@@ -95,14 +100,18 @@ public class Screen {
 		}
 		var now = new Dictionary<GameObject, State> ();
 		var visual = new HashSet<GameObject> ();
-		foreach (GameObject o in Engine.sceneObjects)
+		foreach (GameObject o in Engine.allObjects)
 			if (o.GetComponent<Renderer> () != null || o.GetComponent<Graphic> () != null || o.GetComponent<Canvas> () != null)
 				for (Transform t = o.transform; t != null; t = t.parent)
 					visual.Add (t.gameObject);
-		foreach (GameObject o in Engine.sceneObjects) {
+		foreach (GameObject o in Engine.allObjects.OrderBy (Depth)) {
 			GameObject parent = o.transform.parent?.gameObject;
-			State s = now [o] = Read (o, parent == null || now [parent].shown);
-			s.visual = visual.Contains (o);
+			now [o] = Read (o, parent == null || now [parent].shown);
+			now [o].visual = visual.Contains (o);
+		}
+		foreach (GameObject o in Engine.allObjects) {
+			GameObject parent = o.transform.parent?.gameObject;
+			State s = now [o];
 			State before = last.GetValueOrDefault (o) ?? new State ();
 			if (s.shown != before.shown && s.visual && (parent == null || now [parent].shown == last.GetValueOrDefault (parent)?.shown))
 				output.WriteLine ((s.shown ? "+" : "-") + o.name);
@@ -110,7 +119,7 @@ public class Screen {
 				output.WriteLine (o.name + ": " + s.text);
 			if (s.colour != null && before.colour != null && s.colour != before.colour)
 				output.WriteLine (o.name + " colour: " + s.colour);
-			if (s.place != null && before.place != null && s.place != before.place && (parent == null || now [parent].place == last [parent].place))
+			if (s.place != null && before.place != null && s.place != before.place && (parent == null || now [parent].place == last.GetValueOrDefault (parent)?.place))
 				output.WriteLine (o.name + " moved to " + s.place);
 			if (s.plays > before.plays)
 				output.WriteLine ("sound: " + o.name);
@@ -124,6 +133,8 @@ public class Screen {
 		}
 		last = now;
 	}
+
+	static int Depth (GameObject o) => o.transform.parent == null ? 0 : 1 + Depth (o.transform.parent.gameObject);
 
 	static State Read (GameObject o, bool parentShown) {
 		Graphic graphic = o.GetComponent<Graphic> ();

@@ -132,12 +132,11 @@ public class HazardAndGuideTests : Play {
 		Assert.False (Find ("Tutorials").activeSelf);
 
 		GameObject person = Spawn (Game.person, 10f);
-		Do ("wait 0.1");
-		GameObject bubble = Engine.allObjects.Last (o => o.name == "HelpBubble(Clone)");
-		Assert.True (bubble.activeSelf);
+		string help = Do ("wait 0.1");
+		Assert.Contains ("+HelpBubble(Clone)", help);
+		Assert.Contains ("HelpText: Help!", help);
 		person.transform.position += new Vector3 (40f, 0f, 0f);
-		Do ("wait 0.1");
-		Assert.False (bubble.activeSelf);
+		Assert.Contains ("-HelpBubble(Clone)", Do ("wait 0.1"));
 
 		OptionsBrowser.tutorialsEnabled = false;
 		Load ("MainScene");
@@ -149,7 +148,7 @@ public class HazardAndGuideTests : Play {
 
 	[Fact]
 	public void M13_MarkersShowInRangeAndFollowTheirCapsules () {
-		Load ("MainScene");
+		Assert.Contains ("+GateIndicator(Clone)", Load ("MainScene"));
 		Do ("wait 1");
 		Clear ();
 		GameObject near = Spawn (Game.escapePod, 20f), far = Object.Instantiate (Game.escapePod, new Vector3 (0f, 0f, 80f), Quaternion.identity);
@@ -157,6 +156,9 @@ public class HazardAndGuideTests : Play {
 		Assert.True (near.transform.GetChild (1).GetComponent<MeshRenderer> ().enabled);
 		Assert.False (far.transform.GetChild (1).GetComponent<MeshRenderer> ().enabled);
 		Assert.InRange (near.transform.GetChild (1).position.y, 5f, 15f);
+		Ship.transform.position = new Vector3 (0f, 0f, -80f);
+		Assert.Contains ("-SOS", Do ("wait 0.1"));
+		Ship.transform.position = new Vector3 (0f, 0f, -10f);
 		Vector3 halo = near.transform.GetChild (2).position, pod = near.transform.position;
 		Assert.Equal (new Vector3 (pod.x, -1f, pod.z).ToString (), halo.ToString ());
 		Vector3 marker = Find ("GateMarker").transform.position;

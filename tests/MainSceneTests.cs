@@ -143,7 +143,9 @@ public class MainSceneTests : Play {
 			Ship.transform.position = new Vector3 (25f, 0f, 21f);
 			Assert.Contains ("GameOverText: IT'S OVER", Do ("wait 0.1"));
 			Assert.Contains ("+FadeToBlack", Do ("r"));
-			Assert.Contains ("scene: TitleScreen", presses == 1 ? Do ("wait 1.1") : Do ("r"));
+			string title = presses == 1 ? Do ("wait 1.1") : Do ("r");
+			Assert.Contains ("scene: TitleScreen", title);
+			Assert.DoesNotContain ("+Canvas", title);
 		}
 	}
 }

@@ -27,7 +27,7 @@ namespace UnityEngine {
 	public sealed class GameObject : Object {
 		public string tag = "Untagged";
 		internal readonly List<Component> components = new List<Component> ();
-		internal bool active = true, inScene;
+		internal bool active = true;
 
 		public GameObject (string name = "GameObject", params Type[] components) {
 			this.name = name;

@@ -104,14 +104,10 @@ public class Screen {
 			if (o.GetComponent<Renderer> () != null || o.GetComponent<Graphic> () != null || o.GetComponent<Canvas> () != null)
 				for (Transform t = o.transform; t != null; t = t.parent)
 					visual.Add (t.gameObject);
-		foreach (GameObject o in Engine.allObjects.OrderBy (Depth)) {
-			GameObject parent = o.transform.parent?.gameObject;
-			now [o] = Read (o, parent == null || now [parent].shown);
-			now [o].visual = visual.Contains (o);
-		}
 		foreach (GameObject o in Engine.allObjects) {
 			GameObject parent = o.transform.parent?.gameObject;
-			State s = now [o];
+			State s = now [o] = Read (o, parent == null || now [parent].shown);
+			s.visual = visual.Contains (o);
 			State before = last.GetValueOrDefault (o) ?? new State ();
 			if (s.shown != before.shown && s.visual && (parent == null || now [parent].shown == last.GetValueOrDefault (parent)?.shown))
 				output.WriteLine ((s.shown ? "+" : "-") + o.name);
@@ -119,7 +115,7 @@ public class Screen {
 				output.WriteLine (o.name + ": " + s.text);
 			if (s.colour != null && before.colour != null && s.colour != before.colour)
 				output.WriteLine (o.name + " colour: " + s.colour);
-			if (s.place != null && before.place != null && s.place != before.place && (parent == null || now [parent].place == last.GetValueOrDefault (parent)?.place))
+			if (s.place != null && before.place != null && s.place != before.place && (parent == null || now [parent].place == last [parent].place))
 				output.WriteLine (o.name + " moved to " + s.place);
 			if (s.plays > before.plays)
 				output.WriteLine ("sound: " + o.name);
@@ -133,8 +129,6 @@ public class Screen {
 		}
 		last = now;
 	}
-
-	static int Depth (GameObject o) => o.transform.parent == null ? 0 : 1 + Depth (o.transform.parent.gameObject);
 
 	static State Read (GameObject o, bool parentShown) {
 		Graphic graphic = o.GetComponent<Graphic> ();

@@ -209,11 +209,6 @@ public class PlayerController : MonoBehaviour {
 				audioSource [(int)Sounds.revAudio].GetComponent<SoundFader> ().fadeOut ();
 			}
 				
-			// Velocity change per physics step; a sudden jump from a crash is what triggers damage
-			// in FixedUpdate.
-			acceleration = (rb.velocity - lastVelocity) / Time.fixedDeltaTime;
-			lastVelocity = rb.velocity;
-
 			//Activate Tractor-Beam on SPACE
 			if (Input.GetKeyDown ("space") & !tractorBeam.activeSelf) {
 				tractorBeam.SetActive (true);
@@ -259,7 +254,7 @@ public class PlayerController : MonoBehaviour {
 						clip.GetComponent<SoundFader> ().startPlaying ();
 					}
 					//Display countdown
-					escapeText.text = "Escaping in " + (5 - Mathf.FloorToInt (Time.time - warpEnterTime)).ToString ("f0");
+					escapeText.text = "Escaping in " + (warpWait - Mathf.FloorToInt (Time.time - warpEnterTime)).ToString ("f0");
 
 					//Warp-Out if enough time passed
 					if (warpEnterTime + warpWait < Time.time) {
@@ -302,7 +297,7 @@ public class PlayerController : MonoBehaviour {
 		//Minus Life Points, set color to red
 		playerHull -= damage;
 		damageTakenTime = Time.time;
-		damageText.text = "HULL: " + playerHull + "%";
+		damageText.text = "HULL: " + playerHull * 100 / (lifeBar.Length * 5) + "%";
 		damageText.color = Color.red;
 
 		//Destroy ship if Life Points 0 or lower
@@ -348,6 +343,11 @@ public class PlayerController : MonoBehaviour {
 
 		if (!gameController.gameOver) {
 			
+			// Velocity change per physics step; a sudden jump from a crash is what triggers damage
+			// below.
+			acceleration = (rb.velocity - lastVelocity) / Time.fixedDeltaTime;
+			lastVelocity = rb.velocity;
+
 			//Show Speed in Text
 			float speed = rb.velocity.magnitude;
 			speedText.text = "Speed: " + speed.ToString ("f0") + "m/s";

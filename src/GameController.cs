@@ -390,13 +390,13 @@ public class GameController : MonoBehaviour
 
 	public static GameController getTheGameController()
 	{
-		GameObject game_obj = GameObject.FindWithTag ("GameController");
-		GameController tmp_script = game_obj.GetComponent <GameController>();
-		if (tmp_script == null)
+		GameObject gameControllerObject = GameObject.FindWithTag ("GameController");
+		GameController gameController = gameControllerObject.GetComponent <GameController>();
+		if (gameController == null)
 		{
 			Debug.Log ("Couldn't find 'GameController' script!");
 		}
-		return tmp_script;
+		return gameController;
 	}
 		
 	// the returned Vector3 will have an elevation of zero

@@ -93,16 +93,13 @@ public class OptionsBrowser : MonoBehaviour {
 	}
 	
 	private void toggleMusic(){
-		bool tr = true;
-		bool mEn = musicEnabled;
-		
 		// Positions are set absolutely from enabledLocM rather than offset, so repeated toggles
 		// cannot drift.
-		if (!mEn) {
+		if (!musicEnabled) {
 			selectorMusic.transform.position = enabledLocM;
 			musicEnabled = true;
 			music.Play();
-		} else if (mEn == tr) {
+		} else if (musicEnabled) {
 			selectorMusic.transform.position = enabledLocM + togglerMove;
 			musicEnabled = false;
 			music.Stop();
@@ -110,14 +107,11 @@ public class OptionsBrowser : MonoBehaviour {
 	}
 	
 	private void toggleTutorials(){
-		bool tr = true;
-		bool tEn = tutorialsEnabled;
-		
 		// Same absolute positioning as toggleMusic, using enabledLocT.
-		if (!tEn) {
+		if (!tutorialsEnabled) {
 			selectorTut.transform.position = enabledLocT;
 			tutorialsEnabled = true;
-		} else if (tEn == tr) {
+		} else if (tutorialsEnabled) {
 			selectorTut.transform.position = enabledLocT + togglerMove;
 			tutorialsEnabled = false;
 		}

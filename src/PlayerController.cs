@@ -171,8 +171,7 @@ public class PlayerController : MonoBehaviour {
 
 			if (other.GetComponent<CargoCollector> ().collectedWTractor) {
 				audioSource [(int)Sounds.teleportSurvivor].Play ();
-				GameObject FX;
-				FX = Instantiate(collectFX,other.transform.position,Quaternion.identity) as GameObject;
+				GameObject FX = Instantiate(collectFX,other.transform.position,Quaternion.identity) as GameObject;
 				FX.transform.LookAt (transform, Vector3.up);
 			} else {
 				audioSource [(int)Sounds.collectSurvivor].Play ();
@@ -231,9 +230,8 @@ public class PlayerController : MonoBehaviour {
 					int loadScore = 0;
 					for (int i = 0; i < cargoList.Count; i++) {
 							
-						GameObject FX;
 						//Vortex on person, add score
-						FX = Instantiate (vortexEffect, personArray[i].transform.position, Quaternion.identity) as GameObject;
+						GameObject FX = Instantiate (vortexEffect, personArray[i].transform.position, Quaternion.identity) as GameObject;
 						FX.transform.parent = vortexSpot [i].transform;
 						// Score sums the stored values, e.g. two pods and a person give 3 + 3 + 1
 						// = 7.

@@ -19,7 +19,7 @@ public class ScreenFader : MonoBehaviour {
 		alpha = 1f;
 		GetComponent<Renderer> ().material.color = new Color (0,0,0, alpha);
 		//Turn off Canvas
-		guiCanvas.GetComponent<Canvas> ().enabled = false;
+		guiCanvas.enabled = false;
 		minimap.SetActive(false);
 		gc = GameController.getTheGameController ();
 	}

@@ -21,9 +21,8 @@ public class ScreenFaderTitle : MonoBehaviour {
 			music.Play ();
 		}
 		alpha = 1;
-		Renderer iGotMyRenderer = GetComponent<Renderer> ();
 		// Start fully black so the title is never visible before the fade begins.
-		iGotMyRenderer.material.color = new Color (0, 0, 0, alpha);
+		GetComponent<Renderer> ().material.color = new Color (0, 0, 0, alpha);
 		guiCanvas.SetActive (false);
 	}
 	
@@ -33,8 +32,7 @@ public class ScreenFaderTitle : MonoBehaviour {
 			// Alpha falls by fadeSpeed per frame, so the fade length depends on frame rate; at
 			// 0.02, about 50 frames.
 			alpha -= fadeSpeed;
-			Renderer iGotMyRenderer = GetComponent<Renderer> ();
-			iGotMyRenderer.material.color = new Color (0, 0, 0, alpha);
+			GetComponent<Renderer> ().material.color = new Color (0, 0, 0, alpha);
 			
 			if (alpha <= 0) {
 				// Reveal the menu only once fully transparent, then disable the quad.

@@ -43,9 +43,9 @@ public class WarpgateFinder : MonoBehaviour {
 		// divide by zero below.
 		warnRadius = playAreaRadius * warnMultip;
 		
-		Vector3 spawnIndPosition = warningBorderMinimap.transform.localScale;
+		Vector3 borderScale = warningBorderMinimap.transform.localScale;
 		// The minimap border scales with lostRadius, taking a radius of 100 as the base scale.
-		warningBorderMinimap.transform.localScale = (lostRadius / 100) * spawnIndPosition;
+		warningBorderMinimap.transform.localScale = (lostRadius / 100) * borderScale;
 		// Linear signal: 1 at warnRadius, 0 at lostRadius. E.g. warn 80, lost 100: slope -0.05,
 		// constant 5; at 90, 0.5.
 		slope = -1 / (lostRadius - warnRadius);
@@ -85,7 +85,6 @@ public class WarpgateFinder : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		bool tr = true;
 		if (gc.gameOver == false) {
 			distanceMeas = transform.position.magnitude;
 			
@@ -95,7 +94,7 @@ public class WarpgateFinder : MonoBehaviour {
 				outOfBoundsTime = Time.time;
 				gettingLost =true;
 				lostAudioSource.startPlaying();
-			} else if(distanceMeas < lostRadius && gettingLost == tr){
+			} else if(distanceMeas < lostRadius && gettingLost == true){
 				gettingLost = false;
 				lostAudioSource.fadeOut(1.0f);
 				
@@ -103,7 +102,7 @@ public class WarpgateFinder : MonoBehaviour {
 			
 			// Loss fires only after 7 seconds outside, and only on frames where the player is
 			// still moving away.
-			if (gettingLost == tr && Time.time > outOfBoundsTime + 7.0f && distanceMeas > lastDistance){
+			if (gettingLost == true && Time.time > outOfBoundsTime + 7.0f && distanceMeas > lastDistance){
 				gc.triggerLost();
 			}
 			

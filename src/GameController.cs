@@ -103,13 +103,11 @@ public class GameController : MonoBehaviour
 		warpOpen = false;	
 		gameOver = false;
 		spawnWait = spawnWaitStart;
-		gameOver = false;
 		gameOverText.text = string.Empty;
 		escapeText.text = string.Empty;
 		warpText.text = string.Empty;
 		hiScoreNote.text = string.Empty;
 		timer = timeLimit;
-		warpOpen = false;
 		// The spawn wait falls linearly from spawnWaitStart to minSpawnWait over timeLimit minus
 		// intenseTime seconds. For example, with a start of 4, a minimum of 1, a limit of 300 and
 		// an intenseTime of 60, the slope is -3/240 = -0.0125 per second. A timeLimit equal to
@@ -277,7 +275,6 @@ public class GameController : MonoBehaviour
 		spawnValues = PolarToCartesian (angle, distance);
 		// The direction points back across the circle toward the centre, with a random spread of
 		// up to half the cone angle to either side.
-		gcRadialAngle = angle - 180f;
 		gcRadialAngle = angle - 180f;	//opposite side of the circle (towards the center
 		gcRadialAngle += 0.5f * coneAngle;	// shift to the other edge of the cone.
 		gcRadialAngle -= Random.Range (0f, coneAngle+1f);	//choose a direction from the cone.

@@ -1,6 +1,6 @@
 // The game's scene, "MainScene", built in code from the real classes (see Scenes.cs). Plain values,
-// chosen so that each job can be reached in a short run: the gate opens after 15 s, the station blows
-// up after 90 s.
+// chosen so that each part of the game can be reached in a short run: the gate opens after 15 s, the
+// station blows up after 90 s.
 using UnityEngine;
 using UnityEngine.UI;
 

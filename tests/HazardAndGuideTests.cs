@@ -17,7 +17,7 @@ public class HazardAndGuideTests : Play {
 	}
 
 	[Fact]
-	public void M7_JunkAndExplosivesWearTheHullDown () {
+	public void JunkAndExplosivesWearTheHullDown () {
 		Prefs ("HighScore=1");
 		Load ("MainScene");
 		Do ("wait 1");
@@ -46,7 +46,7 @@ public class HazardAndGuideTests : Play {
 	}
 
 	[Fact]
-	public void M8_FarOutTheSignalFadesTheHudFlickersAndTheShipIsLost () {
+	public void FarOutTheSignalFadesTheHudFlickersAndTheShipIsLost () {
 		Load ("MainScene");
 		Do ("wait 1");
 		Clear ();
@@ -74,7 +74,7 @@ public class HazardAndGuideTests : Play {
 	}
 
 	[Fact]
-	public void M9_AtTimeOutTheStationExplodesAndItsWaveBlastsEverything () {
+	public void AtTimeOutTheStationExplodesAndItsWaveBlastsEverything () {
 		Load ("MainScene");
 		Do ("wait 1");
 		Clear ();
@@ -95,7 +95,7 @@ public class HazardAndGuideTests : Play {
 	}
 
 	[Fact]
-	public void M11_TheGravityWellPullsTheShipWithinReach () {
+	public void TheGravityWellPullsTheShipWithinReach () {
 		Load ("MainScene");
 		Do ("wait 1");
 		Clear ();
@@ -110,7 +110,7 @@ public class HazardAndGuideTests : Play {
 	}
 
 	[Fact]
-	public void M12_TutorialBubblesFollowTheFirstPickupsAndDelivery () {
+	public void TutorialBubblesFollowTheFirstPickupsAndDelivery () {
 		Load ("MainScene");
 		Do ("wait 1");
 		Clear ();
@@ -147,7 +147,7 @@ public class HazardAndGuideTests : Play {
 	}
 
 	[Fact]
-	public void M13_MarkersShowInRangeAndFollowTheirCapsules () {
+	public void MarkersShowInRangeAndFollowTheirCapsules () {
 		Assert.Contains ("+GateIndicator(Clone)", Load ("MainScene"));
 		Do ("wait 1");
 		Clear ();

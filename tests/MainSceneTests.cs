@@ -7,7 +7,7 @@ using Xunit;
 public class MainSceneTests : Play {
 
 	[Fact]
-	public void M1_FadeInThenHudMinimapMusicAndCountdown () {
+	public void FadeInThenHudMinimapMusicAndCountdown () {
 		Load ("MainScene");
 		Assert.DoesNotContain ("+HUD", Do ("wait 0.5"));
 		string shown = Do ("wait 0.6");
@@ -21,7 +21,7 @@ public class MainSceneTests : Play {
 	}
 
 	[Fact]
-	public void M2_StartObjectsThenWavesThatDriftTumbleAndLeave () {
+	public void StartObjectsThenWavesThatDriftTumbleAndLeave () {
 		Load ("MainScene");
 		var start = Spawned ();
 		Assert.Equal (8, start.Count);
@@ -45,7 +45,7 @@ public class MainSceneTests : Play {
 	}
 
 	[Fact]
-	public void M3_ThrustBrakeTurnSpeedFlamesAndCamera () {
+	public void ThrustBrakeTurnSpeedFlamesAndCamera () {
 		Load ("MainScene");
 		Do ("wait 1");
 		Clear ();
@@ -68,7 +68,7 @@ public class MainSceneTests : Play {
 	}
 
 	[Fact]
-	public void M4_HullAndBeamLoadUpToThreeWithCargoHudMassAndSound () {
+	public void HullAndBeamLoadUpToThreeWithCargoHudMassAndSound () {
 		Load ("MainScene");
 		Do ("wait 1");
 		Clear ();
@@ -94,7 +94,7 @@ public class MainSceneTests : Play {
 	}
 
 	[Fact]
-	public void M5_DeliveryAtTheGateScoresPodsAndSurvivors () {
+	public void DeliveryAtTheGateScoresPodsAndSurvivors () {
 		Load ("MainScene");
 		Do ("wait 1");
 		Clear ();
@@ -110,7 +110,7 @@ public class MainSceneTests : Play {
 	}
 
 	[Fact]
-	public void M6_OpenGateCountdownEscapeAndSavedRecord () {
+	public void OpenGateCountdownEscapeAndSavedRecord () {
 		Prefs ("HighScore=2");
 		Load ("MainScene");
 		Do ("wait 1");
@@ -134,7 +134,7 @@ public class MainSceneTests : Play {
 	}
 
 	[Fact]
-	public void M10_AfterTheEndRFadesToTheTitleAndASecondRLoadsAtOnce () {
+	public void AfterTheEndRFadesToTheTitleAndASecondRLoadsAtOnce () {
 		for (int presses = 1; presses <= 2; presses++) {
 			Load ("MainScene");
 			Do ("wait 1");

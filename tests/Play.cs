@@ -1,4 +1,4 @@
-// The job tests' base: it plays play's scenes through the start program's own commands and returns
+// The tests' base: it plays play's scenes through the start program's own commands and returns
 // what the program printed.
 using System.Collections.Generic;
 using System.IO;

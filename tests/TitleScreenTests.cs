@@ -4,7 +4,7 @@ using Xunit;
 public class TitleScreenTests : Play {
 
 	[Fact]
-	public void T1_FadeInRevealsTheMenuAndTheSavedRecord () {
+	public void FadeInRevealsTheMenuAndTheSavedRecord () {
 		Prefs ("HighScore=5");
 		Load ("TitleScreen");
 		Assert.DoesNotContain ("+Canvas", Do ("wait 0.5"));
@@ -15,7 +15,7 @@ public class TitleScreenTests : Play {
 	}
 
 	[Fact]
-	public void T2_SelectorStaysInTheMenuAndStartLoadsTheGame () {
+	public void SelectorStaysInTheMenuAndStartLoadsTheGame () {
 		Load ("TitleScreen");
 		Do ("wait 1");
 		Assert.DoesNotContain ("sound: MenuChoose", Do ("up"));
@@ -33,7 +33,7 @@ public class TitleScreenTests : Play {
 	}
 
 	[Fact]
-	public void T3_InstructionsPageThroughWithWorkingDemos () {
+	public void InstructionsPageThroughWithWorkingDemos () {
 		Load ("TitleScreen");
 		Do ("wait 1", "down");
 		string first = Do ("space");
@@ -66,7 +66,7 @@ public class TitleScreenTests : Play {
 	}
 
 	[Fact]
-	public void T4_OptionsToggleMusicAndTutorialsAndLeadOn () {
+	public void OptionsToggleMusicAndTutorialsAndLeadOn () {
 		Load ("TitleScreen");
 		Do ("wait 1", "down", "down");
 		Assert.Contains ("+Options", Do ("space"));
@@ -84,7 +84,7 @@ public class TitleScreenTests : Play {
 	}
 
 	[Fact]
-	public void T5_RecordScreenKeepsOrClearsTheRecord () {
+	public void RecordScreenKeepsOrClearsTheRecord () {
 		Prefs ("HighScore=9");
 		Load ("TitleScreen");
 		Do ("wait 1", "down", "down", "space", "down", "down", "space");
@@ -98,7 +98,7 @@ public class TitleScreenTests : Play {
 	}
 
 	[Fact]
-	public void T6_CreditsOpenFromTheMenuAndSpaceReturns () {
+	public void CreditsOpenFromTheMenuAndSpaceReturns () {
 		Load ("TitleScreen");
 		Do ("wait 1", "down", "down", "down");
 		string open = Do ("space");
